@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace AramLeaderboardProject.Data.Riot
+{
+    public class Match
+    {
+        public List<Player> Participants { get; set; }
+    }
+}
