@@ -14,9 +14,8 @@ namespace AramLeaderBoardProject.BackEnd
     {
         static void Main(string[] args)
         {
-            // Seed names are one per line and split only on CRLF, so a file with bare LF line
-            // endings yields a single name.
-            var baseNames = new List<string>(new StreamReader("TempTop500.txt", Encoding.UTF8).ReadToEnd().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries));
+            // Seed names are one per line, with CRLF or LF line endings.
+            var baseNames = new List<string>(new StreamReader("TempTop500.txt", Encoding.UTF8).ReadToEnd().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries));
             var euw = new RiotAPI("EUW");
             var mmrApiReader = new MmrApiReader();
             var UniquePlayers = new List<Player>();
@@ -105,6 +104,7 @@ namespace AramLeaderBoardProject.BackEnd
                     new XAttribute("name", mmrPlayers[i].Name),
                     new XAttribute("Ranking", i+1),
                     new XAttribute("MMR", mmrPlayers[i].MMR),
+                    new XAttribute("ErrorMargin", mmrPlayers[i].ErrorMargin),
                     new XAttribute("Updated", mmrPlayers[i].LastUpdated));
                 productElement.Add(element);
             }

@@ -32,12 +32,14 @@ namespace AramLeaderboardProject.Controllers
 
             foreach (System.Xml.Linq.XElement item in list)
             {
-                // Each element needs MMR and name attributes; a missing attribute or a non-integer
-                // MMR throws and fails the whole page.
+                // Each element needs MMR, name, ErrorMargin and Updated attributes; a missing
+                // attribute or a malformed value throws and fails the whole page.
                 result.Add(new Data.WhatIsMyMMR.Player
                 {
                     MMR = int.Parse(item.Attribute("MMR").Value),
-                    Name = item.Attribute("name").Value
+                    Name = item.Attribute("name").Value,
+                    ErrorMargin = int.Parse(item.Attribute("ErrorMargin").Value),
+                    LastUpdated = (System.DateTime)item.Attribute("Updated")
                 });
             }
 

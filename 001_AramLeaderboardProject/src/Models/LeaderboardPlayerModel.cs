@@ -28,8 +28,7 @@ namespace AramLeaderboardProject.Models
         }
 
         /// <summary>
-        /// Copies only the four displayed fields. The local XML reader never sets ErrorMargin or
-        /// LastUpdated, so those keep their default values.
+        /// Copies only the four displayed fields.
         /// </summary>
         public static LeaderboardPlayerModel Convert(Data.WhatIsMyMMR.Player p)
         {
