@@ -67,7 +67,7 @@ namespace AramLeaderboardProject.Tests
         public void RiotApiGivesTheParticipantsOfTheSeedsAramGames()
         {
             var seed = new RiotAPI("EUW").GetPlayerMatchesAllPlayers("Seed", "EUW");
-            Assert.Equal(new[] { "Seed Alpha NoMmr", "Seed Bravo Alpha" }, seed.Matches.Select(m => string.Join(" ", m.Participants.Select(p => p.Name))));
+            Assert.Equal(new[] { "Seed Alpha NoMmr", "Seed Bravo Alpha Odd" }, seed.Matches.Select(m => string.Join(" ", m.Participants.Select(p => p.Name))));
             Assert.Equal("acc-bravo", seed.Matches[1].Participants[1].AccountId);
         }
 
@@ -86,14 +86,18 @@ namespace AramLeaderboardProject.Tests
             string work = Path.GetTempPath() + Guid.NewGuid(), cwd = Directory.CreateDirectory(work + "/a/b/c").FullName;
             File.WriteAllText(cwd + "/TempTop500.txt", "Nobody\nSeed\n");
             string exe = Root + "002_AramLeaderBoardProjectBackEnd/src/bin/Debug/net48/AramLeaderBoardProject.BackEnd.exe";
-            using (Process run = Process.Start(new ProcessStartInfo("mono", exe) { WorkingDirectory = cwd, UseShellExecute = false, RedirectStandardInput = true }))
+            Func<string> run = () =>
             {
-                run.StandardInput.Close();
-                run.WaitForExit();
-            }
-
+                Process mono = Process.Start(new ProcessStartInfo("mono", exe) { WorkingDirectory = cwd, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+                mono.StandardInput.Close();
+                return mono.StandardOutput.ReadToEnd();
+            };
+            run();
             var players = XDocument.Load(work + "/Ranking.xml").Root.Elements().Select(e => string.Join(" ", e.Attributes().Select(a => a.Value)));
             Assert.Equal(new[] { "Bravo 1 2600 70 2020-04-25T08:15:00Z", "Seed 2 2400 40 2020-04-27T10:00:00Z", "Alpha 3 2100 55 2020-04-26T09:30:00Z" }, players);
+            File.Delete(work + "/Ranking.xml");
+            Directory.CreateDirectory(work + "/Ranking.xml");
+            Assert.Contains("Saving Ranking.xml failed", run());
         }
 
         [Fact]

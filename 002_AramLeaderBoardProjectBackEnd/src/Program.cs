@@ -27,11 +27,7 @@ namespace AramLeaderBoardProject.BackEnd
                     // Players already collected from earlier seeds are dropped by name, so each
                     // name gets at most one MMR lookup across the whole run.
                     var newPlayers = GetPlayersFromBasePlayer(euw, baseNames[j]).Where(x => !UniquePlayers.Select(y => y.Name).Contains(x.Name)).ToList();
-                    // Added before the MMR lookup, so if that lookup throws, these players stay
-                    // marked as seen and are never looked up again.
-                    UniquePlayers.AddRange(newPlayers);
-                    var tempMmrPlayers = GetMMRPlayersFromRiotPlayers(mmrApiReader, newPlayers);
-                    mmrPlayers.AddRange(tempMmrPlayers);
+                    GetMMRPlayersFromRiotPlayers(mmrApiReader, newPlayers, UniquePlayers, mmrPlayers);
                 }
                 catch (Exception)
                 {
@@ -50,7 +46,7 @@ namespace AramLeaderBoardProject.BackEnd
             {
                 ExportToXml(mmrPlayers);
             }
-            catch (Exception) { }
+            catch (Exception e) { Console.WriteLine($"Saving Ranking.xml failed: {e.Message}"); }
 
             Console.ReadLine();
         }
@@ -58,13 +54,13 @@ namespace AramLeaderBoardProject.BackEnd
         /// <summary>
         /// Makes one MMR request per player, in input order, and stops at the first exception.
         /// </summary>
-        private static List<AramLeaderboardProject.Data.WhatIsMyMMR.Player> GetMMRPlayersFromRiotPlayers(MmrApiReader mmrApiReader, List<Player> UniquePlayers)
+        private static List<AramLeaderboardProject.Data.WhatIsMyMMR.Player> GetMMRPlayersFromRiotPlayers(MmrApiReader mmrApiReader, List<Player> UniquePlayers, List<Player> seenPlayers, List<AramLeaderboardProject.Data.WhatIsMyMMR.Player> players)
         {
-            var players = new List<AramLeaderboardProject.Data.WhatIsMyMMR.Player>();
             for (int i = 0; i < UniquePlayers.Count; i++)
             {
                 Console.WriteLine($"Getting MMR from {UniquePlayers[i].Name} - {i}/{UniquePlayers.Count}");
                 players.Add(mmrApiReader.GetPlayer(UniquePlayers[i].Name));
+                seenPlayers.Add(UniquePlayers[i]);
             }
 
             return players;
