@@ -54,7 +54,7 @@ namespace AramLeaderBoardProject.BackEnd
         /// <summary>
         /// Makes one MMR request per player, in input order, and stops at the first exception.
         /// </summary>
-        private static List<AramLeaderboardProject.Data.WhatIsMyMMR.Player> GetMMRPlayersFromRiotPlayers(MmrApiReader mmrApiReader, List<Player> UniquePlayers, List<Player> seenPlayers, List<AramLeaderboardProject.Data.WhatIsMyMMR.Player> players)
+        private static void GetMMRPlayersFromRiotPlayers(MmrApiReader mmrApiReader, List<Player> UniquePlayers, List<Player> seenPlayers, List<AramLeaderboardProject.Data.WhatIsMyMMR.Player> players)
         {
             for (int i = 0; i < UniquePlayers.Count; i++)
             {
@@ -62,8 +62,6 @@ namespace AramLeaderBoardProject.BackEnd
                 players.Add(mmrApiReader.GetPlayer(UniquePlayers[i].Name));
                 seenPlayers.Add(UniquePlayers[i]);
             }
-
-            return players;
         }
 
         private static List<Player> GetPlayersFromBasePlayer(RiotAPI euw, string name)
