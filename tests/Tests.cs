@@ -34,7 +34,7 @@ namespace AramLeaderboardProject.Tests
         [Fact]
         public void AnErrorInAnActionShowsTheErrorView()
         {
-            string file = Root + "001_AramLeaderboardProject/src/Resources/Ranking.xml", sample = File.ReadAllText(file);
+            string file = Root + "AramLeaderboardProject/Resources/Ranking.xml", sample = File.ReadAllText(file);
             try
             {
                 File.WriteAllText(file, sample.Replace("MMR=\"2100\"", "MMR=\"x\""));
@@ -85,7 +85,7 @@ namespace AramLeaderboardProject.Tests
         {
             string work = Path.GetTempPath() + Guid.NewGuid(), cwd = Directory.CreateDirectory(work + "/a/b/c").FullName;
             File.WriteAllText(cwd + "/TempTop500.txt", "Nobody\nSeed\n");
-            string exe = Root + "002_AramLeaderBoardProjectBackEnd/src/bin/Debug/net48/AramLeaderBoardProject.BackEnd.exe";
+            string exe = Root + "AramLeaderBoardProject.BackEnd/bin/Debug/net48/AramLeaderBoardProject.BackEnd.exe";
             Func<string> run = () =>
             {
                 Process mono = Process.Start(new ProcessStartInfo("mono", exe) { WorkingDirectory = cwd, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
