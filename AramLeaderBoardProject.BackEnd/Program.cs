@@ -104,7 +104,7 @@ namespace AramLeaderBoardProject.BackEnd
             }
             xDocument.Add(productElement);
             // The file is written three directories above the working directory.
-            xDocument.Save(System.IO.Path.GetFullPath(System.IO.Path.Combine(Environment.CurrentDirectory, @"..\..\..\", @"Ranking.xml"))); ;
+            xDocument.Save(System.IO.Path.GetFullPath(System.IO.Path.Combine(Environment.CurrentDirectory, @"..\..\..\", @"Ranking.xml")));
         }
     }
 }
