@@ -67,11 +67,11 @@ namespace AramLeaderBoardProject.BackEnd
         private static List<Player> GetPlayersFromBasePlayer(RiotAPI euw, string name)
         {
             Console.WriteLine($"Retrieving all player from all matches from {name}");
-            var player1 = euw.GetPlayerMatchesAllPlayers(name, "EUW");
+            var summoner = euw.GetPlayerMatchesAllPlayers(name, "EUW");
             Console.WriteLine($"Retrieving all player from all matches from {name} - done");
 
             var UniquePlayers = new List<Player>();
-            foreach (var match in player1.Matches)
+            foreach (var match in summoner.Matches)
             {
                 foreach (var player in match.Participants)
                 {
