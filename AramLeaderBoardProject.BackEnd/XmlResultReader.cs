@@ -13,15 +13,15 @@ namespace AramLeaderBoardProject.BackEnd
         /// </summary>
         public static IEnumerable<Player> ReadLocalXml()
         {
-            XDocument book = XDocument.Load(@"C:\Ranking.xml");
-            var books = book.Root.Elements().Take(500);
+            XDocument doc = XDocument.Load(@"C:\Ranking.xml");
+            var list = doc.Root.Elements().Take(500);
             var players = new List<Player>();
-            foreach (XElement xmlBook in books)
+            foreach (XElement item in list)
             {
                 players.Add(new Player()
                 {
-                    MMR = int.Parse(xmlBook.Attribute("MMR").Value),
-                    Name = xmlBook.Attribute("name").Value,
+                    MMR = int.Parse(item.Attribute("MMR").Value),
+                    Name = item.Attribute("name").Value,
                 });
             }
             return players;
